@@ -18,7 +18,7 @@ public class CaptchaAppServiceTests
         Assert.Contains($">{dto.WordList[0]}<", dto.Image);
         var captcha = await application.ServiceProvider.GetRequiredService<ICaptchaManage>().GenerateCaptcha();
         var points = captcha.WordList.Values.Select(area => area.Location).ToList();
-        Assert.False(await service.VerifyCaptcha(new CheckCaptchaDto(captcha.Token, [.. Enumerable.Reverse(points)])));
+        Assert.False(await service.VerifyCaptcha(new CheckCaptchaDto(captcha.Token, [points[0], .. points[2..], points[1]])));
         Assert.True(await service.VerifyCaptcha(new CheckCaptchaDto(captcha.Token, points)));
         Assert.False(await service.VerifyCaptcha(new CheckCaptchaDto(captcha.Token, [points[0]])));
         await service.RemoveCaptcha(captcha.Token);
